@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+
+public sealed class MonoPInvokeCallbackAttribute : System.Attribute
+{
+    public MonoPInvokeCallbackAttribute(System.Type type)
+    {
+    }
+}
