@@ -27,6 +27,7 @@ public class CloudMethods : MonoBehaviour {
     #region RoleUsuario
     public void btn_rol_usuario(string opcion) {
         ROLUSUARIO = opcion;
+        LGUN = FindObjectOfType<LoginUnity>();
         if (LGUN != null) { LGUN.RolUsuario(ROLUSUARIO);}
     }
     //EL juego llamará a estos metodos para seleccionar el rol del usuario
@@ -135,7 +136,7 @@ public class CloudMethods : MonoBehaviour {
             RegistrarUsuario();
         }
         toolTipEmailInvalido.SetActive(!mailOk);
-        toolTipEmailInvalido.GetComponentInChildren<Text>().text = tooltipText;
+        toolTipEmailInvalido.GetComponentInChildren<Text>(true).text = tooltipText;
         DisableOkButton(btnOkMail, mailOk);
     }
     void DisableOkButton(Button button, bool interactable) { button.interactable= interactable; }
@@ -201,7 +202,7 @@ public class CloudMethods : MonoBehaviour {
             codigoPaises = new string[(info.Length - 1) / 2];
             _pais = new string[codigoPaises.Length + 1];
             _pais[0] = OBTARIX.HSClass.cambiarIdioma(_pais[0], "País...", "País...", "Country...");
-            for (int i = 0; i < codigoPaises.Length - 1; i++) {//mientras se recorre la lista de paises..
+            for (int i = 0; i < codigoPaises.Length; i++) {//mientras se recorre la lista de paises..
                 codigoPaises[i] = info[iPares] + "-" + info[iImpares];
                 _pais[i + 1] = info[iImpares];
                 iPares += 2;

@@ -131,15 +131,14 @@ public class DragPizzaHorno : MonoBehaviour
     {
         if (aux)
         {
-            // The loop stops at Length - 1, so the last renderer in Pizza keeps its layer.
-            for (int k = 0; k < Pizza.Length - 1; k++)
+            for (int k = 0; k < Pizza.Length; k++)
             {
                 Pizza[k].sortingLayerName = ("pizza-F");
             }
         }
         else
         {
-            for (int k = 0; k < Pizza.Length - 1; k++)
+            for (int k = 0; k < Pizza.Length; k++)
             {
                 Pizza[k].sortingLayerName = ("pizzahorno");
             }

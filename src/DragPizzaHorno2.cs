@@ -130,15 +130,14 @@ public class DragPizzaHorno2 : MonoBehaviour
     {
         if (aux)
         {
-            // Stops at Length - 1, leaving the last renderer's layer unchanged.
-            for (int k = 0; k < Pizza.Length - 1; k++)
+            for (int k = 0; k < Pizza.Length; k++)
             {
                 Pizza[k].sortingLayerName = ("pizza-F");
             }
         }
         else
         {
-            for (int k = 0; k < Pizza.Length - 1; k++)
+            for (int k = 0; k < Pizza.Length; k++)
             {
                 Pizza[k].sortingLayerName = ("pizzahorno");
             }

@@ -62,7 +62,7 @@ public class GloboPausa : MonoBehaviour {
 
             // Only the exact value "hombre" shows the first portrait; an unset or other value
             // shows the second.
-            if (PlayerPrefs.GetString("genero").Equals("hombre"))
+            if (DataManager.instance.datos[1].Equals("hombre"))
             {
                 imagen_personaje[0].SetActive(true);
                 imagen_personaje[1].SetActive(false);
@@ -87,7 +87,7 @@ public class GloboPausa : MonoBehaviour {
         }
         else
         {
-            if (PlayerPrefs.GetString("genero").Equals("hombre"))
+            if (DataManager.instance.datos[1].Equals("hombre"))
             {
                 imagen_personaje[0].SetActive(true);
                 imagen_personaje[1].SetActive(false);

@@ -38,6 +38,7 @@ public class ManagerIdiomaScript : MonoBehaviour {
     /// </summary>
     public void SelectIdioma (int numIdioma) {
 		PlayerPrefs.SetInt("idioma", numIdioma);
+		IDIOMAJUEGO = numIdioma;
 		
 		switch(numIdioma){
 			case 0:

@@ -53,14 +53,19 @@ namespace OBTARIX
 
         }
 
+        public enum Idioma { Español = 0, Ingles = 1, Portugues = 2 }
+
+        // Los textos llegan en el orden español, portugués, inglés.
+        static readonly int[] OrdenTextos = { 0, 2, 1 };
+
         public static string cambiarIdioma(string variableTexto, params string[] idiomas)
         {
-            return idiomas[PlayerPrefs.GetInt("idioma")];
+            return idiomas[OrdenTextos[PlayerPrefs.GetInt("idioma")]];
         }
 
         public static string cambiarIdiomaViaVariable(int intIndiceIdioma, string variableTexto, params string[] idiomas)
         {
-            return idiomas[intIndiceIdioma];
+            return idiomas[OrdenTextos[intIndiceIdioma]];
         }
 
         public class EncryptClass

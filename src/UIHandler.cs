@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class UIHandler : MonoBehaviour
+{
+    // Código de patrocinio conocido antes de comprobar el usuario; vacío, se pide en el panel.
+    public static string codesponsor;
+}
