@@ -31,7 +31,7 @@ namespace UnityEngine
 
         public static void Log(string linea) { Consola.Add(linea); }
 
-        internal static void Proteger(Action accion, Object contexto)
+        public static void Proteger(Action accion, Object contexto)
         {
             try { accion(); }
             catch (Exception e)
@@ -88,6 +88,7 @@ namespace UnityEngine
 
         internal static void CambioActivo(GameObject go, bool antes)
         {
+            if (construyendo) return;
             foreach (GameObject o in go.ConHijos())
             {
                 foreach (Component c in o.componentes.ToArray())

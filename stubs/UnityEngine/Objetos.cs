@@ -88,6 +88,8 @@ namespace UnityEngine
             return c;
         }
 
+        public T[] GetComponents<T>() where T : class { return componentes.OfType<T>().ToArray(); }
+
         public T GetComponent<T>() where T : class
         {
             return componentes.FirstOrDefault(c => c is T) as T;
@@ -168,6 +170,9 @@ namespace UnityEngine
             if (padre != null) padre.hijos.Add(this);
             if (antes != gameObject.activeInHierarchy) Motor.CambioActivo(gameObject, antes);
         }
+
+        public int childCount { get { return hijos.Count; } }
+        public Transform GetChild(int indice) { return hijos[indice]; }
 
         public void Translate(Vector3 desplazamiento) { position = position + desplazamiento; }
     }

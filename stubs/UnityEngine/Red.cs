@@ -38,6 +38,7 @@ namespace UnityEngine
     {
         static readonly HttpClient cliente = new HttpClient { Timeout = TimeSpan.FromSeconds(15) };
         readonly Task<HttpResponseMessage> tarea;
+        readonly string direccion;
         internal int fotograma;
 
         public bool isDone { get; private set; }
@@ -52,6 +53,7 @@ namespace UnityEngine
 
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
+            direccion = url;
             HttpRequestMessage peticion = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, Destino(url));
             if (postData != null) peticion.Content = new ByteArrayContent(postData);
             if (headers != null)
@@ -96,8 +98,9 @@ namespace UnityEngine
             get
             {
                 bool png = bytes != null && bytes.Length > 24 && bytes[1] == 'P' && bytes[2] == 'N' && bytes[3] == 'G';
-                if (!png) return new Texture2D(8, 8);
-                return new Texture2D(Entero(bytes, 16), Entero(bytes, 20));
+                Texture2D textura = png ? new Texture2D(Entero(bytes, 16), Entero(bytes, 20)) : new Texture2D(8, 8);
+                textura.name = direccion.Substring(direccion.LastIndexOf('/') + 1);
+                return textura;
             }
         }
 

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -83,6 +84,7 @@ namespace UnityEngine
         readonly Dictionary<string, bool> valores = new Dictionary<string, bool>();
         public void SetBool(string nombre, bool valor) { valores[nombre] = valor; }
         public bool GetBool(string nombre) { bool v; return valores.TryGetValue(nombre, out v) && v; }
+        public override string ToString() { return string.Join(",", valores.Where(v => v.Value).Select(v => v.Key)); }
     }
 
     public class AudioSource : Behaviour
