@@ -176,14 +176,14 @@ public static class Escenas
 
         CloudMethods nube = Comp<CloudMethods>("Cloud");
         GameObject registro = Obj("PanelRegistro", null, false);
-        foreach (string campo in new[] { "CampoRegUsuario", "CampoRegContraseña", "CampoNombre", "CampoApellido", "CampoRegCorreo", "CampoConfirmarCorreo", "CampoTelefono" })
+        foreach (string campo in new[] { "CampoRegUsuario", "CampoRegContraseña", "CampoNombre", "CampoApellido", "CampoRegCorreo", "CampoConfirmarCorreo", "CampoTelefono", "CampoRegSponsor" })
             Comp<InputField>(campo, registro);
         Comp<Dropdown>("Pais", registro);
         Comp<Toggle>("Terminos", registro);
         nube.panelSponsor = Obj("PanelSponsor", null, false);
         Comp<InputField>("CampoSponsor", nube.panelSponsor);
-        nube.btnOkSponsor = Comp<Button>("BotonOkSponsor", nube.panelSponsor);
         nube.panelCorreo = Obj("PanelCorreo", null, false);
+        nube.btnOkSponsor = Boton("BotonOkSponsor", nube.panelSponsor, Al("SetActive", () => nube.panelCorreo.SetActive(true))).GetComponent<Button>();
         Comp<InputField>("CampoCorreo", nube.panelCorreo);
         nube.btnOkMail = Comp<Button>("BotonOkCorreo", nube.panelCorreo);
         nube.toolTipEmailInvalido = Obj("TooltipCorreo", null, false);

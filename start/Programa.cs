@@ -18,7 +18,7 @@ public static class Programa
 {
     class Foto
     {
-        public readonly string escena = SceneManager.GetActiveScene().name;
+        public readonly int cargas = Motor.Cargas;
         public readonly int consola = Motor.Consola.Count;
         public readonly Dictionary<GameObject, string> estados = new Dictionary<GameObject, string>();
         public readonly Dictionary<GameObject, bool> activos = new Dictionary<GameObject, bool>();
@@ -62,7 +62,8 @@ public static class Programa
             if (linea.Trim().Length == 0) continue;
             Console.WriteLine("> " + linea.Trim());
             antes = new Foto();
-            Motor.Proteger(() => Ejecutar(linea.Trim().Split(' ')), null);
+            try { Ejecutar(linea.Trim().Split(' ')); }
+            catch (Exception e) { Console.WriteLine("error: " + e.Message); }
             Imprimir(antes);
         }
         if (Motor.JuegoCerrado) Console.WriteLine("(el juego se cerró)");
@@ -173,8 +174,8 @@ public static class Programa
 
     static void Imprimir(Foto antes)
     {
-        string escena = SceneManager.GetActiveScene().name;
-        if (escena != antes.escena) Console.WriteLine("escena: " + escena);
+        bool cargada = Motor.Cargas != antes.cargas;
+        if (cargada) Console.WriteLine("escena: " + SceneManager.GetActiveScene().name);
         foreach (GameObject o in Motor.Objetos)
         {
             bool activo;
@@ -189,7 +190,7 @@ public static class Programa
             else if (o.activeInHierarchy && activo && estado != antes.estados[o]) Console.WriteLine("~ " + linea);
             if (Sonidos(o) > antes.sonidos[o]) Console.WriteLine("♪ " + o.name);
         }
-        if (escena == antes.escena)
+        if (!cargada)
             foreach (GameObject o in antes.activos.Keys.Where(o => o == null && antes.activos[o]))
                 Console.WriteLine("- " + o.name);
         foreach (string l in Motor.Consola.Skip(antes.consola)) Console.WriteLine("consola: " + l);

@@ -152,6 +152,7 @@ public class ServidorJuego : IDisposable
         string sponsor = Valor(f, "sponsor");
         if (sponsor == "") return "para poder registrarse debe digitar un pin y un key de juegos";
         if (!vouchers.Contains(sponsor)) return "Datos no validos 11";
+        if (Valor(f, "usuario") == "") return "Datos no validos 4";
         string correo = Valor(f, "correo").ToLower();
         if (usuarios.Any(x => x.usuario == Valor(f, "usuario") || (correo != "" && x.correo == correo)))
             return "El usuario o el correo que digito ya existen";

@@ -12,7 +12,7 @@ namespace UnityEngine
     public static class Motor
     {
         public const float Paso = 0.02f;
-        public static int Fotograma;
+        public static int Fotograma, Cargas;
         public static readonly List<string> Consola = new List<string>();
         public static bool JuegoCerrado;
         public static string[] Escenas = new string[0];
@@ -146,6 +146,7 @@ namespace UnityEngine
                 if (!o.destruido && o.transform.parent == null && !o.permanente) DestruirYa(o);
             objetos.RemoveAll(o => o.destruido);
             SceneManager.activa = new Scene(nombre, Array.IndexOf(Escenas, nombre));
+            Cargas++;
             Construir(() => SceneManager.AvisarCarga());
         }
 
