@@ -163,8 +163,8 @@ public static class Programa
             else if (c is Image && ((Image)c).sprite != null) partes.Add("<" + ((Image)c).sprite.name + ">");
             else if (c is SpriteRenderer && ((SpriteRenderer)c).sprite != null) partes.Add("<" + ((SpriteRenderer)c).sprite.name + ">");
             else if (c is Animator && c.ToString() != "") partes.Add("{" + c + "}");
-            else if (c is Transform && (((Transform)c).position.x != 0 || ((Transform)c).position.y != 0)) partes.Add("@" + ((Transform)c).position);
         }
+        if (o.transform.position.x != 0 || o.transform.position.y != 0) partes.Add("@" + o.transform.position);
         return string.Join(" ", partes);
     }
 
