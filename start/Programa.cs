@@ -56,6 +56,7 @@ public static class Programa
         Motor.CargarEscena(Motor.Escenas[0]);
         Motor.EjecutarFotograma();
         Imprimir(antes);
+        Console.WriteLine();
         string linea;
         while (!Motor.JuegoCerrado && (linea = Console.ReadLine()) != null)
         {
@@ -65,6 +66,7 @@ public static class Programa
             try { Ejecutar(linea.Trim().Split(' ')); }
             catch (Exception e) { Console.WriteLine("error: " + e.Message); }
             Imprimir(antes);
+            Console.WriteLine();
         }
         if (Motor.JuegoCerrado) Console.WriteLine("(el juego se cerró)");
         if (servidor != null) servidor.Dispose();
@@ -179,9 +181,13 @@ public static class Programa
         foreach (GameObject o in Motor.Objetos)
         {
             bool activo;
-            if (!antes.activos.TryGetValue(o, out activo)) continue;
             string estado = Estado(o);
             string linea = (o.name + " " + estado).Trim();
+            if (!antes.activos.TryGetValue(o, out activo))
+            {
+                if (o.activeInHierarchy && estado != "") Console.WriteLine("+ " + linea);
+                continue;
+            }
             bool padreActivo;
             bool padreNuevo = o.transform.parent != null
                 && !(antes.activos.TryGetValue(o.transform.parent.gameObject, out padreActivo) && padreActivo);

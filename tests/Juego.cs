@@ -23,27 +23,30 @@ public sealed class Juego : IDisposable
         return this;
     }
 
-    public string Jugar(params string[] ordenes) { return Correr(Servidor.Direccion, false, ordenes); }
-    public string JugarDemo(params string[] ordenes) { return Correr(Servidor.Direccion, true, ordenes); }
-    public string JugarSinConexion(params string[] ordenes) { return Correr("http://127.0.0.1:1", false, ordenes); }
+    public string Jugar(params string[] ordenes) { return Correr(Abrir(), ordenes); }
+    public string JugarDemo(params string[] ordenes) { return Correr(Abrir(demo: true), ordenes); }
+    public string JugarSinConexion(params string[] ordenes) { return Correr(Abrir("http://127.0.0.1:1"), ordenes); }
 
-    string Correr(string servidor, bool demo, string[] ordenes)
+    static string Correr(Partida partida, string[] ordenes)
+    {
+        using (partida)
+        {
+            foreach (string orden in ordenes) partida.Orden(orden);
+            return partida.Todo;
+        }
+    }
+
+    public Partida Abrir(string servidor = null, bool demo = false)
     {
         string inicio = Path.Combine(AppContext.BaseDirectory, "Inicio.dll");
         ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + inicio + "\"" + (demo ? " --demo" : ""))
         {
             RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false
         };
-        info.Environment["PIZZERIA_SERVIDOR"] = servidor;
+        info.Environment["PIZZERIA_SERVIDOR"] = servidor ?? Servidor.Direccion;
         info.Environment["PIZZERIA_PREFS"] = Prefs;
         info.Environment["LANG"] = "es_ES.UTF-8";
-        using Process p = Process.Start(info);
-        Task<string> salida = p.StandardOutput.ReadToEndAsync();
-        foreach (string orden in ordenes) p.StandardInput.WriteLine(orden);
-        p.StandardInput.Close();
-        Assert.True(p.WaitForExit(120000), "el juego no terminó");
-        File.AppendAllText("/tmp/volcado.txt", "=== " + string.Join(" | ", ordenes) + "\n" + salida.Result);
-        return salida.Result;
+        return new Partida(Process.Start(info));
     }
 
     // Lo que el juego guardó en este dispositivo: un jugador "ana" que ya entró como miembro, con sus
@@ -101,9 +104,75 @@ public sealed class Juego : IDisposable
         return float.Parse(Regex.Matches(salida, "^ganancias: (.*)$", RegexOptions.Multiline).Last().Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture);
     }
 
+    // Lo que se prepara y entrega al cliente: masa, salsa, queso y los ingredientes dados.
+    public static string[] Pizza(IEnumerable<string> ingredientes, string horno = "Horno")
+    {
+        return new[] { "tap BotonMasa BtnMasa", "drag Salsa Pizza", "drag Queso Pizza" }
+            .Concat(ingredientes.Select(i => "drag " + i + " Pizza"))
+            .Concat(new[] { "drag Pizza " + horno, "wait 5", "drag Pizza" + horno + " Caja", "drag Caja Cliente" }).ToArray();
+    }
+
+    // Los ingredientes del último pedido a la vista, sin el queso.
+    public static string[] Pedido(string salida)
+    {
+        return Regex.Matches(salida, "TextoPedido \"Queso, (.*): \\$ [0-9.]+\"").Last().Groups[1].Value.Split(", ");
+    }
+
     public void Dispose()
     {
         Servidor.Dispose();
         File.Delete(Prefs);
+    }
+}
+
+// El juego abierto: cada orden devuelve lo que el juego escribió tras ella.
+public sealed class Partida : IDisposable
+{
+    readonly Process proceso;
+    readonly System.Text.StringBuilder todo = new System.Text.StringBuilder();
+
+    public Partida(Process proceso)
+    {
+        this.proceso = proceso;
+        Leer();
+    }
+
+    public string Todo { get { return todo.ToString(); } }
+
+    public string Orden(string orden)
+    {
+        try
+        {
+            proceso.StandardInput.WriteLine(orden);
+            proceso.StandardInput.Flush();
+        }
+        catch (IOException)
+        {
+            return "";
+        }
+        return Leer();
+    }
+
+    string Leer()
+    {
+        System.Text.StringBuilder informe = new System.Text.StringBuilder();
+        while (true)
+        {
+            Task<string> linea = proceso.StandardOutput.ReadLineAsync();
+            Assert.True(linea.Wait(60000), "el juego no respondió");
+            if (linea.Result == null || linea.Result == "") break;
+            informe.Append(linea.Result).Append('\n');
+        }
+        todo.Append(informe);
+        return informe.ToString();
+    }
+
+    public void Dispose()
+    {
+        try { proceso.StandardInput.Close(); } catch (IOException) { }
+        todo.Append(proceso.StandardOutput.ReadToEnd().Replace("\n\n", "\n"));
+        Assert.True(proceso.WaitForExit(60000), "el juego no terminó");
+        File.AppendAllText("/tmp/volcado.txt", "=== \n" + Todo);
+        proceso.Dispose();
     }
 }
