@@ -76,6 +76,7 @@ public static class Programa
     static void Ejecutar(string[] p)
     {
         string resto = string.Join(" ", p.Skip(2));
+        Motor.IniciarPendientes();
         switch (p[0])
         {
             case "tap": Tocar(Visible(p[1]), p[2], p.Length > 3 ? string.Join(" ", p.Skip(3)) : null); break;

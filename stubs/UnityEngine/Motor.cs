@@ -150,6 +150,17 @@ namespace UnityEngine
             Construir(() => SceneManager.AvisarCarga());
         }
 
+        // Start de los scripts activos que aún no lo tuvieron, como al comienzo de un fotograma; el
+        // inicio lo llama también antes de entregar la entrada del jugador. Devuelve los activos.
+        public static List<Component> IniciarPendientes()
+        {
+            List<Component> activos = objetos.Where(o => !o.destruido && o.activeInHierarchy)
+                .SelectMany(o => o.componentes).Where(c => c is MonoBehaviour && c.habilitado).ToList();
+            foreach (Component c in activos)
+                if (!c.iniciado && c.habilitado && !c.destruido) { c.iniciado = true; Llamar(c, "Start"); }
+            return activos;
+        }
+
         // Un fotograma: tiempo, peticiones listas, Start, Update, corrutinas, destrucciones y carga de escena.
         public static void EjecutarFotograma()
         {
@@ -160,11 +171,7 @@ namespace UnityEngine
             foreach (WWW w in peticiones.ToArray())
                 if (w.fotograma <= Fotograma - 2) { w.Terminar(); peticiones.Remove(w); }
 
-            List<Component> activos = objetos.Where(o => !o.destruido && o.activeInHierarchy)
-                .SelectMany(o => o.componentes).Where(c => c is MonoBehaviour && c.habilitado).ToList();
-            foreach (Component c in activos)
-                if (!c.iniciado && c.habilitado && !c.destruido) { c.iniciado = true; Llamar(c, "Start"); }
-            foreach (Component c in activos)
+            foreach (Component c in IniciarPendientes())
                 if (c.habilitado && !c.destruido) Llamar(c, "Update");
 
             foreach (Corrutina r in corrutinas.ToArray())
