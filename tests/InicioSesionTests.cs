@@ -185,7 +185,9 @@ public class InicioSesionTests
         Assert.Contains("TextoToast \"Enviando tiempo, no es posible cerrar el juego en estos momentos.\"", Juego.Tramo(s, "tap Login exit", 2));
         Assert.EndsWith("(el juego se cerró)\n", s);
         Assert.DoesNotContain("> show", s);
-        Assert.InRange(int.Parse(Assert.Single(j.Recibido("/api/tiempo.php"))["tiempo"]), 3, 4);
+        Dictionary<string, string> tiempo = Assert.Single(j.Recibido("/api/tiempo.php"));
+        Assert.InRange(int.Parse(tiempo["tiempo"]), 3, 4);
+        Assert.Equal(Delegate_Handler.Encrypt.SHA512(tiempo["id"] + "-" + tiempo["token"] + "-" + tiempo["tiempo"] + "-YOUR_SECRET_SALT"), tiempo["secret"]);
         using Juego invitado = new Juego();
         Assert.EndsWith("(el juego se cerró)\n", invitado.Jugar("tap Cloud SetRol cliente", "tap Login exit", "show"));
     }

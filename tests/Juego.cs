@@ -29,11 +29,9 @@ public sealed class Juego : IDisposable
 
     static string Correr(Partida partida, string[] ordenes)
     {
-        using (partida)
-        {
-            foreach (string orden in ordenes) partida.Orden(orden);
-            return partida.Todo;
-        }
+        foreach (string orden in ordenes) partida.Orden(orden);
+        partida.Dispose();
+        return partida.Todo;
     }
 
     public Partida Abrir(string servidor = null, bool demo = false)
@@ -172,7 +170,6 @@ public sealed class Partida : IDisposable
         try { proceso.StandardInput.Close(); } catch (IOException) { }
         todo.Append(proceso.StandardOutput.ReadToEnd().Replace("\n\n", "\n"));
         Assert.True(proceso.WaitForExit(60000), "el juego no terminó");
-        File.AppendAllText("/tmp/volcado.txt", "=== \n" + Todo);
         proceso.Dispose();
     }
 }
