@@ -65,6 +65,12 @@ public static class Programa
             antes = new Foto();
             try { Ejecutar(linea.Trim().Split(' ')); }
             catch (Exception e) { Console.WriteLine("error: " + e.Message); }
+            // Una escena nueva se ve tras su primer fotograma.
+            for (int cargas = antes.cargas; cargas != Motor.Cargas && !Motor.JuegoCerrado; )
+            {
+                cargas = Motor.Cargas;
+                Motor.EjecutarFotograma();
+            }
             Imprimir(antes);
             Console.WriteLine();
         }
@@ -186,7 +192,7 @@ public static class Programa
             string linea = (o.name + " " + estado).Trim();
             if (!antes.activos.TryGetValue(o, out activo))
             {
-                if (o.activeInHierarchy && estado != "") Console.WriteLine("+ " + linea);
+                if (o.activeInHierarchy && (estado != "" || o.transform.parent == null)) Console.WriteLine("+ " + linea);
                 continue;
             }
             bool padreActivo;

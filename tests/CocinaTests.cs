@@ -96,8 +96,7 @@ public class CocinaTests
         p.Orden("wait 0.2");
         p.Orden("tap Menu BotonesScript play");
         p.Orden("wait 0.1");
-        p.Orden("tap Nivel1 Btn_level");
-        Assert.Contains("+ TextoTutorialCocina1 \"Cocina (él) 8\"", p.Orden("wait 0.1"));
+        Assert.Contains("+ TextoTutorialCocina1 \"Cocina (él) 8\"", p.Orden("tap Nivel1 Btn_level"));
         string pedido = p.Orden("wait 3.5");
         Assert.Contains("TextoTutorialCocina0 \"Cocina (él) 0\"", pedido);
         Assert.Contains("~ TextoTutorialCocina0 \"Cocina (él) 1\"", p.Orden("tap BotonMasa BtnMasa"));

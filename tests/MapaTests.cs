@@ -9,11 +9,11 @@ public class MapaTests
         string s = j.JugarSinConexion("wait 0.2", "tap Menu BotonesScript play", "wait 0.1", "tap Nivel4 Btn_level", "tap NivelTienda Btn_level",
             "tap Mapa BTN_MENU", "tap Mapa BTN_MENU", "tap Mapa BTN_INFORMACION", "tap Mapa posCarro 3", "tap Nivel3 Btn_level", "wait 0.1",
             "tap Menu BotonesScript play", "wait 0.1", "tap Mapa btn_back");
-        string mapa = Juego.Tramo(s, "wait 0.1", 1);
-        Assert.DoesNotContain("Nivel2 (bloqueado)", mapa);
-        Assert.Contains("~ CheckNivel3 (sí)", mapa);
-        Assert.Contains("~ Nivel4 (bloqueado)", mapa);
-        Assert.Contains("~ MetaNivel4 \"Lvl.4 $ 500\"", mapa);
+        string mapa = Juego.Tramo(s, "tap Menu BotonesScript play");
+        Assert.Contains("+ Nivel2\n", mapa);
+        Assert.Contains("+ CheckNivel3 (sí)", mapa);
+        Assert.Contains("+ Nivel4 (bloqueado)", mapa);
+        Assert.Contains("+ MetaNivel4 \"Lvl.4 $ 500\"", mapa);
         Assert.DoesNotContain("PanelPersonaje", mapa);
         Assert.DoesNotContain("PanelTutorial", mapa);
         Assert.Contains("error: botón bloqueado: Nivel4", Juego.Tramo(s, "tap Nivel4 Btn_level"));
@@ -32,7 +32,7 @@ public class MapaTests
         using Juego j = new Juego().ConMiembro();
         string s = j.Jugar(Juego.EntrarMiembro.Concat(new[] { "tap Menu BotonesScript play", "wait 0.1", "tap PanelPersonaje Btn_personaje true",
             "tap PanelPersonaje Btn_exit PanelConfirmacion", "tap Nivel1 Btn_level", "wait 0.1", "show" }).ToArray());
-        Assert.Contains("+ PanelPersonaje", Juego.Tramo(s, "wait 0.1", 1));
+        Assert.Contains("+ PanelPersonaje", Juego.Tramo(s, "tap Menu BotonesScript play"));
         string eleccion = Juego.Tramo(s, "tap PanelPersonaje Btn_personaje true");
         Assert.Contains("- PanelPersonaje", eleccion);
         Assert.Contains("+ TituloPersonaje \"El cocinero\"", eleccion);

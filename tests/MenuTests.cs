@@ -91,8 +91,7 @@ public class MenuTests
         string s = j.Jugar("wait 3.1", "tap Menu BotonesScript play", "wait 0.1", "tap Nivel1 Btn_level", "wait 0.1");
         Assert.Contains("- Logo", Juego.Tramo(s, "wait 3.1"));
         Assert.Contains("escena: Level-Mapa", Juego.Tramo(s, "tap Menu BotonesScript play"));
-        Assert.Contains("escena: Level-Intro", Juego.Tramo(s, "tap Nivel1 Btn_level"));
-        string video = Juego.Tramo(s, "wait 0.1", 2);
+        string video = Juego.Tramo(s, "tap Nivel1 Btn_level");
         Assert.Contains("consola: Video: Intro.mp4", video);
         Assert.Contains("escena: Level-1", video);
     }
