@@ -60,10 +60,11 @@ public static class Programa
         string linea;
         while (!Motor.JuegoCerrado && (linea = Console.ReadLine()) != null)
         {
-            if (linea.Trim().Length == 0) continue;
-            Console.WriteLine("> " + linea.Trim());
+            string orden = linea.Trim();
+            if (orden.Length == 0) continue;
+            Console.WriteLine("> " + orden);
             antes = new Foto();
-            try { Ejecutar(linea.Trim().Split(' ')); }
+            try { Ejecutar(orden.Split(' ')); }
             catch (Exception e) { Console.WriteLine("error: " + e.Message); }
             // Una escena nueva se ve tras su primer fotograma.
             for (int cargas = antes.cargas; cargas != Motor.Cargas && !Motor.JuegoCerrado; )

@@ -145,7 +145,7 @@ namespace UnityEngine
             foreach (GameObject o in objetos.ToArray())
                 if (!o.destruido && o.transform.parent == null && !o.permanente) DestruirYa(o);
             objetos.RemoveAll(o => o.destruido);
-            SceneManager.activa = new Scene(nombre, Array.IndexOf(Escenas, nombre));
+            SceneManager.activa = new Scene(nombre);
             Cargas++;
             Construir(() => SceneManager.AvisarCarga());
         }
@@ -197,7 +197,7 @@ namespace UnityEngine
         }
     }
 
-    public class Corrutina
+    internal class Corrutina
     {
         internal MonoBehaviour dueño;
         readonly Stack<IEnumerator> pila = new Stack<IEnumerator>();

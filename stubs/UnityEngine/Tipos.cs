@@ -51,12 +51,9 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Texture2D texture;
-        public Rect rect;
-
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
         {
-            return new Sprite { texture = texture, rect = rect, name = texture != null ? texture.name : "" };
+            return new Sprite { name = texture.name };
         }
     }
 
@@ -220,8 +217,7 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; private set; }
-        public int buildIndex { get; private set; }
-        public Scene(string name, int buildIndex) : this() { this.name = name; this.buildIndex = buildIndex; }
+        public Scene(string name) : this() { this.name = name; }
     }
 
     public static class SceneManager
