@@ -25,7 +25,7 @@ public class ServidorJuego : IDisposable
 
     const string Paises = "CO*Colombia*MX*México*ES*España*US*Estados Unidos*BR*Brasil*";
 
-    readonly HttpListener oyente = new HttpListener();
+    HttpListener oyente;
     readonly List<Usuario> usuarios = new List<Usuario>();
     readonly HashSet<string> vouchers = new HashSet<string>();
     readonly byte[] bannerBlanco = PngBlanco(1600, 900);
@@ -38,11 +38,24 @@ public class ServidorJuego : IDisposable
 
     public ServidorJuego(int puerto)
     {
-        Puerto = puerto > 0 ? puerto : PuertoLibre();
         // Un miembro conocido cuya membresía venció.
         usuarios.Add(new Usuario { id = 1, usuario = "socio", contraseña = "Socio.2024", rol = "miembro" });
-        oyente.Prefixes.Add(Direccion + "/");
-        oyente.Start();
+        for (int intento = 1; oyente == null; intento++)
+        {
+            Puerto = puerto > 0 ? puerto : PuertoLibre();
+            HttpListener nuevo = new HttpListener();
+            nuevo.Prefixes.Add(Direccion + "/");
+            // Otro proceso puede tomar el puerto libre antes que este; se busca otro.
+            try
+            {
+                nuevo.Start();
+                oyente = nuevo;
+            }
+            catch (HttpListenerException) when (puerto == 0 && intento < 5)
+            {
+                nuevo.Close();
+            }
+        }
         Task.Run(Escuchar);
     }
 

@@ -86,7 +86,7 @@ namespace UnityEngine
             if (c.gameObject.activeInHierarchy && !c.destruido) { c.habilitado = true; Llamar(c, "OnEnable"); }
         }
 
-        internal static void CambioActivo(GameObject go, bool antes)
+        internal static void CambioActivo(GameObject go)
         {
             if (construyendo) return;
             foreach (GameObject o in go.ConHijos())
@@ -121,7 +121,7 @@ namespace UnityEngine
             GameObject go = obj as GameObject;
             if (go != null)
             {
-                if (go.activeInHierarchy) { go.activo = false; CambioActivo(go, true); }
+                if (go.activeInHierarchy) { go.activo = false; CambioActivo(go); }
                 foreach (GameObject o in go.ConHijos()) { o.destruido = true; foreach (Component c in o.componentes) c.destruido = true; }
                 if (go.transform.parent != null) go.transform.parent.hijos.Remove(go.transform);
             }

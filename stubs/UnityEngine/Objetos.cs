@@ -68,7 +68,7 @@ namespace UnityEngine
             if (activo == valor) return;
             bool antes = activeInHierarchy;
             activo = valor;
-            if (antes != activeInHierarchy) Motor.CambioActivo(this, antes);
+            if (antes != activeInHierarchy) Motor.CambioActivo(this);
         }
 
         internal IEnumerable<GameObject> ConHijos()
@@ -168,7 +168,7 @@ namespace UnityEngine
             if (padre != null) padre.hijos.Remove(this);
             padre = nuevo;
             if (padre != null) padre.hijos.Add(this);
-            if (antes != gameObject.activeInHierarchy) Motor.CambioActivo(gameObject, antes);
+            if (antes != gameObject.activeInHierarchy) Motor.CambioActivo(gameObject);
         }
 
         public int childCount { get { return hijos.Count; } }
