@@ -140,9 +140,6 @@ public class BotonesScript_Start : MonoBehaviour {
                     PlayerPrefs.SetString("contraseñaInv", string.Empty);
                     PlayerPrefs.SetString("rol", string.Empty);
 
-                    LoginUnity.rolUsuario = string.Empty;
-                    LoginUnity.idUsuario = 0;
-
                     Facebook.Unity.FB.LogOut();
 
                     InactivityManager inactivity = FindObjectOfType<InactivityManager>();
@@ -154,7 +151,7 @@ public class BotonesScript_Start : MonoBehaviour {
 
                     Cronometro cronometro = FindObjectOfType<Cronometro>();
 
-                    if(cronometro != null)
+                    if(cronometro != null && !LoginUnity.rolUsuario.Equals("miembro"))
                     {
                         Destroy(cronometro.gameObject);
                     }
@@ -176,7 +173,9 @@ public class BotonesScript_Start : MonoBehaviour {
                     {
                         SceneManager.LoadScene(0);
                     }
-                    
+
+                    LoginUnity.rolUsuario = string.Empty;
+                    LoginUnity.idUsuario = 0;
                 }
                 break;
         }

@@ -166,7 +166,7 @@ public class CloudMethods : MonoBehaviour {
             tooltipText = OBTARIX.HSClass.cambiarIdioma(string.Empty, "Selecciona un país.", "Selecione um país.", "Choose a country.");
             countryOk = false;
         }
-        else { countryOk = true; pais = codigoPaises[item.value - 1]; }
+        else { countryOk = true; pais = _pais[item.value]; }
 
     }
     //Metodo para poder cambiar a minuscula el texto de usuario y correo
@@ -414,7 +414,7 @@ public class CloudMethods : MonoBehaviour {
     string CountryCode(string country) {
         for (int i = 0; i < _pais.Length; i++) {
             if (_pais[i].Equals(country))
-                return codigoPaises[i - 1];
+                return codigoPaises[i - 1].Split('-')[0];
         }
         return "Colombia";
     }

@@ -54,6 +54,7 @@ public class Cronometro : MonoBehaviour
             }
             else
             {
+                Destroy(gameObject);
                 SceneManager.LoadScene(0);
             }
         }, true));

@@ -40,12 +40,14 @@ public class GetLocation : MonoBehaviour
         if (maxWait < 1)
         {
             status.text = "Timed out";
+            Input.location.Stop();
             yield break;
         }
 
         if (Input.location.status == LocationServiceStatus.Failed)
         {
             status.text = "Unable to determine device location";
+            Input.location.Stop();
             yield break;
         }
         else

@@ -71,14 +71,13 @@ public class IOSNative : MonoBehaviour
     {
         lbl_toast.text = text;
         suiche = true;
+        StopAllCoroutines();
         StartCoroutine(tiempotoast(1.5f));
     }
 
     IEnumerator tiempotoast(float tiempo)
     {
         yield return new WaitForSeconds(tiempo);
-        // Overlapping toasts each run their own coroutine, so the first to finish hides the toast
-        // early. Two calls 1.0 s apart hide it at 1.5 s, showing the second only 0.5 s.
         suiche = false;
     }
 }

@@ -240,6 +240,10 @@ public class LoginUnity : MonoBehaviour {
         headers["User-Agent"] = string.Empty + CloudMethods.userGame + ":" + CloudMethods.passGame;
         WWW www = new WWW(URls.urlLogin, rawData, headers);
         yield return www;
+        if (!string.IsNullOrEmpty(www.error) || www.bytes.Length < 3) {
+            LoginSinConexion();
+            yield break;
+        }
         string jsonString = System.Text.Encoding.UTF8.GetString(www.bytes, 3, www.bytes.Length - 3);
 
         DataLogin data = JsonUtility.FromJson<DataLogin>(jsonString);

@@ -18,11 +18,15 @@ public class ManagerIdiomaScript : MonoBehaviour {
 
     private void Awake()
     {
-        // Runs on every Awake, so the device language overrides any earlier choice. Only "Spanish"
-        // selects 0; every other language selects 1.
+        // Once a language was chosen, it stays. Before that, only "Spanish" selects 0; every other
+        // language selects 1.
         PlayerPrefs.SetString("IDIOMA_CEL", Application.systemLanguage.ToString());
 
-        if (!PlayerPrefs.GetString("IDIOMA_CEL").Equals("Spanish"))
+        if (PlayerPrefs.GetInt("PanelIdioma") == 1)
+        {
+            SelectIdioma(PlayerPrefs.GetInt("idioma"));
+        }
+        else if (!PlayerPrefs.GetString("IDIOMA_CEL").Equals("Spanish"))
         {
             SelectIdioma(1);
         }

@@ -59,15 +59,17 @@ public class PublicidadScript : MonoBehaviour {
 			if (www.isDone) {
 				// Requires a Renderer on the same GameObject.
 				Renderer renderer = GetComponent<Renderer> ();
-				renderer.material.mainTexture = www.texture;
+				Texture2D textura = www.texture;
+				renderer.material.mainTexture = textura;
 				// Takes a fixed 1600x900 area from the texture's bottom-left corner, so the image
 				// must be at least that large. The pivot is bottom-left, at 100 pixels per unit.
-				_spriterenderer.sprite = Sprite.Create (www.texture, new Rect (0, 0, ResolucionWidth, ResolucionHeight), Vector2.zero, 100);
+				_spriterenderer.sprite = Sprite.Create (textura, new Rect (0, 0, ResolucionWidth, ResolucionHeight), Vector2.zero, 100);
 				this.Banner.sprite = _spriterenderer.sprite;
 				GameBanner.SetActive (true);
 			}
 		} else
 			print("NO SE DESCARGO EL BANNER");
+		www.Dispose();
     }
 
 }

@@ -17,7 +17,9 @@ public class SeleccionIdiomas : MonoBehaviour
     if (panelIdioma != null) {
             
                 // seleccion inicial de idioma
-                if (!PlayerPrefs.GetString("IDIOMA_CEL").Equals("Spanish")) {
+                if (PlayerPrefs.GetInt("PanelIdioma") == 1) {
+                    SelectIdioma(PlayerPrefs.GetInt("idioma"));
+                } else if (!PlayerPrefs.GetString("IDIOMA_CEL").Equals("Spanish")) {
                     SelectIdioma(1);
                 } else {
                     SelectIdioma(0);

@@ -259,7 +259,7 @@ public class TutorialScript : MonoBehaviour
                 // Both calls run each time step 5 is entered, from either side.
                 MapaScript.instance.BTN_MENU();
                 MapaScript.instance.BTN_INFORMACION();
-                TTutorial[1].sprite = ImagenesTutorial[2];
+                TTutorial[2].sprite = ImagenesTutorial[2];
                 PanelesTutorial[0].SetActive(false);
                 PanelesTutorial[1].SetActive(false);
                 PanelesTutorial[2].SetActive(true);
@@ -282,7 +282,7 @@ public class TutorialScript : MonoBehaviour
                 }
                 break;
             case 6:
-                TTutorial[1].sprite = ImagenesTutorial[2];
+                TTutorial[2].sprite = ImagenesTutorial[2];
                 PanelesTutorial[0].SetActive(false);
                 PanelesTutorial[1].SetActive(false);
                 PanelesTutorial[2].SetActive(true);
@@ -305,7 +305,7 @@ public class TutorialScript : MonoBehaviour
                 }
                 break;
             case 7:
-                TTutorial[1].sprite = ImagenesTutorial[2];
+                TTutorial[2].sprite = ImagenesTutorial[2];
                 PanelesTutorial[0].SetActive(false);
                 PanelesTutorial[1].SetActive(false);
                 PanelesTutorial[2].SetActive(true);
@@ -328,7 +328,7 @@ public class TutorialScript : MonoBehaviour
                 }
                 break;
             case 8:
-                TTutorial[1].sprite = ImagenesTutorial[2];
+                TTutorial[2].sprite = ImagenesTutorial[2];
                 PanelesTutorial[0].SetActive(false);
                 PanelesTutorial[1].SetActive(false);
                 PanelesTutorial[2].SetActive(true);

@@ -6,13 +6,16 @@ public class InicioSesionTests
     {
         using Juego j = new Juego();
         string s = j.Jugar("show", "tap Idioma SelectIdioma 1", "tap Cloud btn_rol_usuario miembro", "tap Login BtnLogin",
-            "tap SeleccionIdiomas SelectIdioma 2", "tap Login BtnLogin", "tap SeleccionIdiomas SelectIdioma 0", "tap Login BtnLogin");
+            "tap SeleccionIdiomas SelectIdioma 2", "tap Login BtnLogin", "tap SeleccionIdiomas SelectIdioma 0", "tap Login BtnLogin", "tap Idioma SelectIdioma 1");
         Assert.Contains("TextoJugar \"Jugar\"", Juego.Tramo(s, "show"));
         Assert.Contains("~ TextoJugar \"Play\"", Juego.Tramo(s, "tap Idioma SelectIdioma 1"));
         Assert.Contains("TextoToast \"Empty field.\"", Juego.Tramo(s, "tap Login BtnLogin"));
         Assert.Contains("~ TituloLogin \"Entrar\"", Juego.Tramo(s, "tap SeleccionIdiomas SelectIdioma 2"));
         Assert.Contains("~ TextoToast \"Campo vazio.\"", Juego.Tramo(s, "tap Login BtnLogin", 2));
         Assert.Contains("~ TextoToast \"Campos vacios.\"", Juego.Tramo(s, "tap Login BtnLogin", 3));
+        string otraVez = j.Jugar("show");
+        Assert.Contains("TextoJugar \"Play\"", otraVez);
+        Assert.Contains("TituloLogin \"Log in\"", otraVez);
     }
 
     [Fact]
@@ -54,6 +57,20 @@ public class InicioSesionTests
         Assert.Contains("- PanelLogin", Juego.Tramo(s, "wait 0.2"));
         Assert.Equal("hombre", Juego.DatosMostrados(s)[1]);
         Assert.Equal(42, Juego.Ganancias(s));
+
+        // Un servidor que contesta todo sin cuerpo: la entrada sigue como sin conexión.
+        System.Net.Sockets.TcpListener libre = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        libre.Start();
+        string direccion = "http://127.0.0.1:" + ((System.Net.IPEndPoint)libre.LocalEndpoint).Port + "/";
+        libre.Stop();
+        using System.Net.HttpListener vacio = new System.Net.HttpListener();
+        vacio.Prefixes.Add(direccion);
+        vacio.Start();
+        Task.Run(() => { while (vacio.IsListening) try { vacio.GetContext().Response.Close(); } catch (Exception) { } });
+        using Partida p = j.Abrir(direccion);
+        string respuestaVacia = p.Orden("wait 0.2");
+        Assert.DoesNotContain("Excepción", respuestaVacia);
+        Assert.Contains("- PanelLogin", respuestaVacia);
     }
 
     [Fact]
@@ -118,7 +135,7 @@ public class InicioSesionTests
         Assert.Contains("TextoAlerta \"In order to register, you must type a game voucher\"", Juego.Tramo(s, "wait 0.1", 2));
         Assert.Contains("- PanelCorreo", Juego.Tramo(s, "tap Cloud CheckEmail CampoCorreo", 2));
         string repetido = Juego.Tramo(s, "wait 0.1", 6);
-        Assert.Contains("TextoAlerta \"Oops, parece que ya tienes una cuenta registrada con este email, pepe@correo.com\"", repetido);
+        Assert.Contains("TextoAlerta \"Oops, It looks like you already have an account registered with this e-mail, pepe@correo.com\"", repetido);
         Assert.Contains("+ PanelCorreo", repetido);
         Assert.Equal("en", j.Recibido("/api/registrocliente.php")[0]["idioma"]);
     }
@@ -160,16 +177,20 @@ public class InicioSesionTests
             "type CampoRegCorreo pepe@correo.com", "tap Cloud CheckEmail CampoRegCorreo", "wait 0.2");
         Assert.Single(j.Recibido("/api/paises.php"));
         Assert.DoesNotContain("Excepción", s);
-        Assert.Equal("pepe", Assert.Single(j.Recibido("/api/registrocliente.php"))["usuario"]);
+        Dictionary<string, string> registro = Assert.Single(j.Recibido("/api/registrocliente.php"));
+        Assert.Equal(("pepe", "BR"), (registro["usuario"], registro["pais"]));
     }
 
     [Fact]
     public void CerrarSesionBorraLasCredencialesYVuelveAlInicio()
     {
         using Juego j = new Juego().ConMiembro();
-        string s = j.Jugar(Juego.EntrarMiembro.Concat(new[] { "tap Menu Aceptar 1", "wait 0.1", "show" }).ToArray());
+        string s = j.Jugar(Juego.EntrarMiembro.Concat(new[] { "wait 2", "tap Menu Aceptar 1", "wait 0.1", "show" }).ToArray());
         string salida = Juego.Tramo(s, "tap Menu Aceptar 1");
-        Assert.Contains("escena: Level-Login", salida);
+        Assert.Contains("escena: Level-Login", Juego.Tramo(s, "wait 0.1"));
+        Dictionary<string, string> tiempo = Assert.Single(j.Recibido("/api/tiempo.php"));
+        Assert.NotEqual("0", tiempo["id"]);
+        Assert.InRange(int.Parse(tiempo["tiempo"]), 2, 3);
         Assert.Contains("consola: Facebook: sesión cerrada", salida);
         Assert.DoesNotContain("  Tiempo", Juego.Tramo(s, "show"));
         Assert.Contains("PanelLogin", Juego.Tramo(s, "show"));

@@ -56,7 +56,9 @@ public class MapaTests
         Assert.Contains("~ TextoTutorial0 \"Step (he) 0\"", Juego.Tramo(s, "tap PanelTutorial funcion_iniciotutorial true"));
         Assert.Contains("~ TextoTutorial0 \"Step (she) 0\"", Juego.Tramo(s, "tap PanelTutorial botones_flechas false"));
         Assert.Contains("+ TextoTutorial1 \"Step (she) 1\"", Juego.Tramo(s, "tap PanelTutorial botones_flechas true", 1));
-        Assert.Contains("+ TextoTutorial2 \"Step (she) 5\"", Juego.Tramo(s, "tap PanelTutorial botones_flechas true", 5));
+        string paso5 = Juego.Tramo(s, "tap PanelTutorial botones_flechas true", 5);
+        Assert.Contains("+ TextoTutorial2 \"Step (she) 5\"", paso5);
+        Assert.Contains("+ ImagenTutorial2 <tutorial2>", paso5);
         Assert.Contains("- PanelTutorial", Juego.Tramo(s, "tap PanelTutorial botones_flechas true", 14));
         Assert.Equal("14", Juego.DatosMostrados(s)[21]);
         Assert.Equal("14", j.Texto("datos_ana").Split('*')[21]);

@@ -192,6 +192,12 @@ namespace UnityEngine
             return c;
         }
 
+        public void StopAllCoroutines()
+        {
+            foreach (Corrutina r in Motor.corrutinas.ToArray())
+                if (r.dueño == this) { r.terminada = true; Motor.corrutinas.Remove(r); }
+        }
+
         public static void print(object mensaje) { Debug.Log(mensaje); }
     }
 

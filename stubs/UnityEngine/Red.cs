@@ -34,7 +34,7 @@ namespace UnityEngine
         }
     }
 
-    public class WWW : CustomYieldInstruction
+    public class WWW : CustomYieldInstruction, IDisposable
     {
         static readonly HttpClient cliente = new HttpClient { Timeout = TimeSpan.FromSeconds(15) };
         readonly Task<HttpResponseMessage> tarea;
@@ -103,6 +103,8 @@ namespace UnityEngine
                 return textura;
             }
         }
+
+        public void Dispose() { if (tarea.IsCompletedSuccessfully) tarea.Result.Dispose(); }
 
         static int Entero(byte[] b, int i) { return (b[i] << 24) | (b[i + 1] << 16) | (b[i + 2] << 8) | b[i + 3]; }
     }
