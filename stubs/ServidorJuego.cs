@@ -68,7 +68,7 @@ public class ServidorJuego : IDisposable
 
     public void Dispose() { oyente.Close(); }
 
-    static int PuertoLibre()
+    public static int PuertoLibre()
     {
         TcpListener l = new TcpListener(IPAddress.Loopback, 0);
         l.Start();

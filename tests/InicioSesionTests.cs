@@ -59,10 +59,7 @@ public class InicioSesionTests
         Assert.Equal(42, Juego.Ganancias(s));
 
         // Un servidor que contesta todo sin cuerpo: la entrada sigue como sin conexión.
-        System.Net.Sockets.TcpListener libre = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-        libre.Start();
-        string direccion = "http://127.0.0.1:" + ((System.Net.IPEndPoint)libre.LocalEndpoint).Port + "/";
-        libre.Stop();
+        string direccion = "http://127.0.0.1:" + ServidorJuego.PuertoLibre() + "/";
         using System.Net.HttpListener vacio = new System.Net.HttpListener();
         vacio.Prefixes.Add(direccion);
         vacio.Start();
