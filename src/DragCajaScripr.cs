@@ -13,7 +13,7 @@ public class DragCajaScripr : MonoBehaviour
 
     private ClienteScript ClienteID;
 
-    private bool Auxiliar;
+    private bool SobreBasura;
     public AudioSource BASURA;
 
     /// <summary>
@@ -90,7 +90,7 @@ public class DragCajaScripr : MonoBehaviour
 
             if (puedebotar)
             {
-                if (Auxiliar)
+                if (SobreBasura)
                 {
                     CajaScript.IDHornoPizza = 0;
                     CajaScript.reinicioCaja = true;
@@ -109,10 +109,9 @@ public class DragCajaScripr : MonoBehaviour
                     if (!GameController.DEMO)
                     {
                         // Index 20 of the saved data holds the waste count, kept as a string.
-                        int cambio2;
-                        cambio2 = int.Parse(DataManager.instance.datos[20]);
-                        cambio2++;
-                        DataManager.instance.datos[20] = cambio2.ToString();
+                        int basura = int.Parse(DataManager.instance.datos[20]);
+                        basura++;
+                        DataManager.instance.datos[20] = basura.ToString();
                     }
                     else
                     {
@@ -148,7 +147,7 @@ public class DragCajaScripr : MonoBehaviour
         {
             print("2");
             puedebotar = true;
-            Auxiliar = true;
+            SobreBasura = true;
         }
     }
 
@@ -162,7 +161,7 @@ public class DragCajaScripr : MonoBehaviour
         if (collider.gameObject.CompareTag("basura"))
         {
             puedebotar = false;
-            Auxiliar = false;
+            SobreBasura = false;
             print("1");
         }
     }

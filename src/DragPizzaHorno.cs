@@ -59,7 +59,7 @@ public class DragPizzaHorno : MonoBehaviour
 
     private bool PuedeAgregar;
     private bool puedebotar;
-    private bool Auxiliar;
+    private bool SobreBasura;
     private int ContadorMensaje;
     private void OnMouseUp()
     {
@@ -88,7 +88,7 @@ public class DragPizzaHorno : MonoBehaviour
 
         if (puedebotar)
         {
-            if (Auxiliar)
+            if (SobreBasura)
             {
                 HornoScript.instance.reinicio_horno();
                 BASURA.Play();
@@ -104,11 +104,10 @@ public class DragPizzaHorno : MonoBehaviour
                 }
                 if (!GameController.DEMO)
                 {
-                    int cambio2;
                     // Waste count lives at saved data index 20 as text.
-                    cambio2 = int.Parse(DataManager.instance.datos[20]);
-                    cambio2++;
-                    DataManager.instance.datos[20] = cambio2.ToString();
+                    int basura = int.Parse(DataManager.instance.datos[20]);
+                    basura++;
+                    DataManager.instance.datos[20] = basura.ToString();
                 }
                 else
                 {
@@ -133,14 +132,14 @@ public class DragPizzaHorno : MonoBehaviour
         {
             for (int k = 0; k < Pizza.Length; k++)
             {
-                Pizza[k].sortingLayerName = ("pizza-F");
+                Pizza[k].sortingLayerName = "pizza-F";
             }
         }
         else
         {
             for (int k = 0; k < Pizza.Length; k++)
             {
-                Pizza[k].sortingLayerName = ("pizzahorno");
+                Pizza[k].sortingLayerName = "pizzahorno";
             }
         }
     }
@@ -150,7 +149,7 @@ public class DragPizzaHorno : MonoBehaviour
         if (collider.gameObject.CompareTag("basura"))
         {
             puedebotar = true;
-            Auxiliar = true;
+            SobreBasura = true;
         }
         if(collider.gameObject.CompareTag("CajaPizza"))
         {
@@ -166,7 +165,7 @@ public class DragPizzaHorno : MonoBehaviour
         if (collider.gameObject.CompareTag("basura"))
         {
             puedebotar = false;
-            Auxiliar = false;
+            SobreBasura = false;
         }
         if (collider.gameObject.CompareTag("CajaPizza"))
         {

@@ -57,7 +57,7 @@ public class DragPizzaHorno2 : MonoBehaviour
 
     private bool PuedeAgregar;
     private bool puedebotar;
-    private bool Auxiliar;
+    private bool SobreBasura;
     private int ContadorMensaje;
     private void OnMouseUp()
     {
@@ -86,7 +86,7 @@ public class DragPizzaHorno2 : MonoBehaviour
 
         if (puedebotar)
         {
-            if (Auxiliar)
+            if (SobreBasura)
             {
                 HornoScript2.instance.reinicio_horno();
                 BASURA.Play();
@@ -103,11 +103,10 @@ public class DragPizzaHorno2 : MonoBehaviour
                 }
                 if (!GameController.DEMO)
                 {
-                    int cambio2;
                     // Increments the waste count stored as text at saved data index 20.
-                    cambio2 = int.Parse(DataManager.instance.datos[20]);
-                    cambio2++;
-                    DataManager.instance.datos[20] = cambio2.ToString();
+                    int basura = int.Parse(DataManager.instance.datos[20]);
+                    basura++;
+                    DataManager.instance.datos[20] = basura.ToString();
                 }
                 else
                 {
@@ -132,14 +131,14 @@ public class DragPizzaHorno2 : MonoBehaviour
         {
             for (int k = 0; k < Pizza.Length; k++)
             {
-                Pizza[k].sortingLayerName = ("pizza-F");
+                Pizza[k].sortingLayerName = "pizza-F";
             }
         }
         else
         {
             for (int k = 0; k < Pizza.Length; k++)
             {
-                Pizza[k].sortingLayerName = ("pizzahorno");
+                Pizza[k].sortingLayerName = "pizzahorno";
             }
         }
     }
@@ -149,7 +148,7 @@ public class DragPizzaHorno2 : MonoBehaviour
         if (collider.gameObject.CompareTag("basura"))
         {
             puedebotar = true;
-            Auxiliar = true;
+            SobreBasura = true;
         }
         if(collider.gameObject.CompareTag("CajaPizza"))
         {
@@ -165,7 +164,7 @@ public class DragPizzaHorno2 : MonoBehaviour
         if (collider.gameObject.CompareTag("basura"))
         {
             puedebotar = false;
-            Auxiliar = false;
+            SobreBasura = false;
         }
         if (collider.gameObject.CompareTag("CajaPizza"))
         {

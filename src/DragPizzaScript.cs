@@ -21,7 +21,7 @@ public class DragPizzaScript : MonoBehaviour
 
     private void Start()
     {
-        Temporal = 0;
+        HornoElegido = 0;
         Activo = false;
         ContadorMensaje = 0;
     }
@@ -47,7 +47,7 @@ public class DragPizzaScript : MonoBehaviour
 
     private bool PuedeAgregar;
     private bool puedeBotar;
-    private bool Auxiliar;
+    private bool SobreBasura;
 
     private HornoScript HornoID;
     private HornoScript2 HornoID2;
@@ -55,7 +55,7 @@ public class DragPizzaScript : MonoBehaviour
     /// Which oven is under the pizza: 1 first, -1 second, 0 none. Only the last oven entered
     /// counts.
     /// </summary>
-    private int Temporal;
+    private int HornoElegido;
     private int ContadorMensaje;
 
     private void OnMouseUp()
@@ -67,7 +67,7 @@ public class DragPizzaScript : MonoBehaviour
         {
             // Pizza state is cleared before handing over so a new pizza starts with no toppings
             // and no last ingredient.
-            if (Temporal > 0)
+            if (HornoElegido > 0)
             {
                 if (HornoID != null)
                 {
@@ -79,7 +79,7 @@ public class DragPizzaScript : MonoBehaviour
                     HONOR.Play();
                 }
             }
-            else if (Temporal < 0)
+            else if (HornoElegido < 0)
             {
                 if (HornoID2 != null)
                 {
@@ -94,7 +94,7 @@ public class DragPizzaScript : MonoBehaviour
 
         if (puedeBotar)
         {
-            if (Auxiliar)
+            if (SobreBasura)
             {
                 // Throwing it away resets the pizza itself, not an oven.
                 PizzaScript.instance.reinicio_pizza();
@@ -110,10 +110,9 @@ public class DragPizzaScript : MonoBehaviour
                 }
                 if (!GameController.DEMO)
                 {
-                    int cambio2;
-                    cambio2 = int.Parse(DataManager.instance.datos[20]);
-                    cambio2++;
-                    DataManager.instance.datos[20] = cambio2.ToString();
+                    int basura = int.Parse(DataManager.instance.datos[20]);
+                    basura++;
+                    DataManager.instance.datos[20] = basura.ToString();
                 }
                 else
                 {
@@ -138,20 +137,20 @@ public class DragPizzaScript : MonoBehaviour
         if (collider.gameObject.CompareTag("basura"))
         {
             puedeBotar = true;
-            Auxiliar = true;
+            SobreBasura = true;
         }
         if (collider.gameObject.CompareTag("horno"))
         {
             HornoID = collider.gameObject.GetComponent<HornoScript>();
             PuedeAgregar = true;
             // Leaving either oven zeroes the choice, so a release outside both bakes nothing.
-            Temporal = 1;
+            HornoElegido = 1;
         }
         else if (collider.gameObject.CompareTag("horno2"))
         {
             HornoID2 = collider.gameObject.GetComponent<HornoScript2>();
             PuedeAgregar = true;
-            Temporal = -1;
+            HornoElegido = -1;
         }
     }
 
@@ -160,18 +159,18 @@ public class DragPizzaScript : MonoBehaviour
         if (collider.gameObject.CompareTag("horno"))
         {
             PuedeAgregar = false;
-            Temporal = 0;
+            HornoElegido = 0;
         }
         else if (collider.gameObject.CompareTag("horno2"))
         {
             PuedeAgregar = false;
-            Temporal = 0;
+            HornoElegido = 0;
         }
         if (collider.gameObject.CompareTag("basura"))
         {
             print("01");
             puedeBotar = false;
-            Auxiliar = false;
+            SobreBasura = false;
         }
     }
 
