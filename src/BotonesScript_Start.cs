@@ -98,7 +98,7 @@ public class BotonesScript_Start : MonoBehaviour {
                 }
                 else
                 {
-                    IOSNative.instance.ActivarAlertIOS((OBTARIX.HSClass.cambiarIdioma("", "Para disfrutar de todo nuestro contenido inicia sesión", "", "To enjoy all our content, log in")));
+                    IOSNative.instance.ActivarAlertIOS(OBTARIX.HSClass.cambiarIdioma("", "Para disfrutar de todo nuestro contenido inicia sesión", "", "To enjoy all our content, log in"));
                 }
                 break;
 
@@ -158,11 +158,9 @@ public class BotonesScript_Start : MonoBehaviour {
 
                     if (LoginUnity.rolUsuario.Equals("miembro"))
                     {
-                        Cronometro cronom = FindObjectOfType<Cronometro>();
-
-                        if (cronom != null)
+                        if (cronometro != null)
                         {
-                            cronom.SendTime(false);
+                            cronometro.SendTime(false);
                         }
                         else
                         {

@@ -31,7 +31,7 @@ public class CajaScript : MonoBehaviour
 
     public void Caja_Funcion(GameObject pizza)
     {
-        HornoComun horno = IDHornoPizza > 0 ? (HornoComun)HornoScript.instance : HornoScript2.instance;
+        HornoComun horno = IDHornoPizza > 0 ? HornoScript.instance : HornoScript2.instance;
         horno.CodigoHorno.CopyTo(CodigoCaja, 0);
         PizzaEnCaja.SetActive(true);
         DragCajaScripr.Activo = true;

@@ -22,13 +22,13 @@ public class CloudMethods : MonoBehaviour {
     public static string ROLUSUARIO;
     public GameObject panelCargando, panelSponsor, panelCorreo;
 
-    private LoginUnity LGUN;
+    private LoginUnity loginUnity;
 
     #region RoleUsuario
     public void btn_rol_usuario(string opcion) {
         ROLUSUARIO = opcion;
-        LGUN = FindObjectOfType<LoginUnity>();
-        if (LGUN != null) { LGUN.RolUsuario(ROLUSUARIO);}
+        loginUnity = FindObjectOfType<LoginUnity>();
+        if (loginUnity != null) { loginUnity.RolUsuario(ROLUSUARIO);}
     }
     //EL juego llamará a estos metodos para seleccionar el rol del usuario
     public void AutomaticLogin() {
@@ -193,9 +193,9 @@ public class CloudMethods : MonoBehaviour {
         logForm.AddField("contra", contraseña.Trim());
         WWW www = new WWW(URls.urlCargarPaises, logForm);
         yield return www;
-        var error = www.text.Trim();
+        var respuesta = www.text.Trim();
         if (string.IsNullOrEmpty(www.error)) {
-            var info = error.Split('*');//se separa por ejemplo-> Afganistan-AFG --> |0|-----|1|
+            var info = respuesta.Split('*');//se separa por ejemplo-> Afganistan-AFG --> |0|-----|1|
             int iPares = 0, iImpares = 1;
             //se toma la longitud y se resta 1 , pues la informacion recibida este muy al final
             //se divide entre dos, pues la informacion a tomar esta por pares información de pais y de codigos.
@@ -357,7 +357,7 @@ public class CloudMethods : MonoBehaviour {
     public void CheckExistingUser(string usuario) {
         imeiDEVICE = "ANDROID_" + SystemInfo.deviceUniqueIdentifier;
         print("imei: " + imeiDEVICE);
-        StartCoroutine((IECheckExistingUser(usuario, userGame, passGame, LoginUnity.idJuego.ToString(), imeiDEVICE)));
+        StartCoroutine(IECheckExistingUser(usuario, userGame, passGame, LoginUnity.idJuego.ToString(), imeiDEVICE));
     }
     //metodo que consulta si un usuario esta registrado en el servidor
     private IEnumerator IECheckExistingUser(string id, string userGame, string passGame, string idjuego, string _imei) {

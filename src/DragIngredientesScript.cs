@@ -49,7 +49,7 @@ public class DragIngredientesScript : MonoBehaviour
     }
 
     private bool SuicheBloqueo;
-    private float aux;
+    private float Existencias;
     private void Update()
     {
         SonidoIngrediente.volume = PlayerPrefs.GetFloat("Musica");
@@ -57,13 +57,13 @@ public class DragIngredientesScript : MonoBehaviour
         {
             // Stock is re-read every frame; below 1 the sprite is cleared and drops are blocked
             // through SuicheBloqueo.
-            aux = float.Parse(DataManager.instance.datos[ID_Datos]);
+            Existencias = float.Parse(DataManager.instance.datos[ID_Datos]);
         }
         else
         {
-            aux = PlayerPrefs.GetFloat("Ingrediente_" + ID_Ingredientes);
+            Existencias = PlayerPrefs.GetFloat("Ingrediente_" + ID_Ingredientes);
         }
-        if (aux < 1)
+        if (Existencias < 1)
         {
             ImagenIngrediente.sprite = null;
             SuicheBloqueo = false;
@@ -110,13 +110,13 @@ public class DragIngredientesScript : MonoBehaviour
                 // Stock is only spent when the pizza code's third entry is "1".
                 if (PizzaScript.CodigoPizza[2].Equals("1"))
                 {
-                    aux--;
+                    Existencias--;
                 }
                 if (!GameController.DEMO)
                 {
                     // In demo mode the decrement is not written back, so it is lost on the next
                     // Update re-read.
-                    DataManager.instance.datos[ID_Datos] = aux.ToString();
+                    DataManager.instance.datos[ID_Datos] = Existencias.ToString();
                     DataManager.instance.enviarDatos();
                 }
                 else

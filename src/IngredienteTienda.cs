@@ -21,22 +21,22 @@ public class IngredienteTienda : MonoBehaviour
     void Update()
     {
         // datos[ID_Datos] must parse as a float, or this throws on every frame.
-        float aux = float.Parse(DataManager.instance.datos[ID_Datos]);
+        float cantidad = float.Parse(DataManager.instance.datos[ID_Datos]);
 
         if (gameObject.CompareTag("IngredientesPizza"))
         {
             TextoCantIngrediente.text = DataManager.instance.datos[ID_Datos] + " gr";
             // The three ranges are above 70 up to 100, above 20 up to 70, and 0 up to 20. A value
             // above 100 or below 0 leaves the previous sprite in place.
-            if (aux <= 100 && aux > 70)
+            if (cantidad <= 100 && cantidad > 70)
             {
                 SpriteIngrediente.sprite = ImagenesCantIngredientes[0];
             }
-            if (aux <= 70 && aux > 20)
+            if (cantidad <= 70 && cantidad > 20)
             {
                 SpriteIngrediente.sprite = ImagenesCantIngredientes[1];
             }
-            if (aux <= 20 && aux >= 0)
+            if (cantidad <= 20 && cantidad >= 0)
             {
                 SpriteIngrediente.sprite = ImagenesCantIngredientes[2];
             }

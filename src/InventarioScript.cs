@@ -129,17 +129,17 @@ public class InventarioScript : MonoBehaviour
         // either case.
         if(DataManager.PuntajeMaximoMiembro >= Cant_Comprar * Precios_Ingredientes[ID_Precio])
         {
-            float aux = Cant_Comprar * Precios_Ingredientes[ID_Precio];
+            float precio = Cant_Comprar * Precios_Ingredientes[ID_Precio];
             if (SuicheTipoIngrediente)
             {
-                float a;
+                float gramos;
                 // If datos holds something that isn't a number, the stock is taken as 10000 before
                 // the grams are added.
-                a = float.TryParse(DataManager.instance.datos[ID_NUMERO], out a) ? float.Parse(DataManager.instance.datos[ID_NUMERO]) : 10000;
-                print("tempo: " + a);
-                a += Cant_Comprar * 10;
-                DataManager.instance.datos[ID_NUMERO] = a.ToString();
-                DataManager.PuntajeMaximoMiembro -= aux;
+                gramos = float.TryParse(DataManager.instance.datos[ID_NUMERO], out gramos) ? float.Parse(DataManager.instance.datos[ID_NUMERO]) : 10000;
+                print("tempo: " + gramos);
+                gramos += Cant_Comprar * 10;
+                DataManager.instance.datos[ID_NUMERO] = gramos.ToString();
+                DataManager.PuntajeMaximoMiembro -= precio;
                 tempoKg = 0;
                 PanelConfirmacion.SetActive(false);
             }

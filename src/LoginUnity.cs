@@ -137,9 +137,9 @@ public class LoginUnity : MonoBehaviour {
             Application.Quit();
         } else if (!Cronometro.exit_action) {
             if (rolUsuario.Equals("miembro")) {
-                Cronometro Cronometro = GameObject.FindObjectOfType<Cronometro>();
-                if (Cronometro != null) {
-                    Cronometro.SendTime(true);
+                Cronometro cronometro = GameObject.FindObjectOfType<Cronometro>();
+                if (cronometro != null) {
+                    cronometro.SendTime(true);
                 } else {
                     Application.Quit();
                 }
@@ -248,8 +248,7 @@ public class LoginUnity : MonoBehaviour {
 
         DataLogin data = JsonUtility.FromJson<DataLogin>(jsonString);
              print("login: " + data.data.terms);
-        DataUser user_data;
-        user_data = data.data;
+        DataUser user_data = data.data;
         idUsuario = user_data.id;
         token = user_data.token;
 

@@ -49,13 +49,11 @@ public class MapaScript : MonoBehaviour
         INFORMACION.GetComponent<Animator>();
 
         //lvl UP
-        int aux = 1;
         for (int i = 0; i <= Botones.Length - 1; i++)
         {
             Botones[i].interactable = false;
             // Labels start at level 2: index 0 shows "Lvl.2", index 1 shows "Lvl.3", and so on.
-            TextMeta[i].text = "Lvl." + (aux + 1).ToString() + " $ " + MetaDelMes[i].ToString();
-            aux++;
+            TextMeta[i].text = "Lvl." + (i + 2).ToString() + " $ " + MetaDelMes[i].ToString();
         }
         // A level unlocks once its goal is at or below DataManager.PuntajeMaximoMiembro; a goal of
         // 0 is always unlocked.
@@ -76,7 +74,7 @@ public class MapaScript : MonoBehaviour
     void Update()
     {
         // This parses datos[21] on every frame, so that entry must hold an integer or this throws.
-        int auxPersonaje = int.Parse(DataManager.instance.datos[21]);
+        int pasoTutorial = int.Parse(DataManager.instance.datos[21]);
         if (DataManager.instance.datos[1].Equals("0"))
         {
             PanelPersonaje.SetActive(true);
@@ -88,7 +86,7 @@ public class MapaScript : MonoBehaviour
 
         // The tutorial panel shows only when datos[1] is not "0" and datos[21] is zero or
         // negative, so it never appears together with PanelPersonaje.
-        if (!DataManager.instance.datos[1].Equals("0") && auxPersonaje <= 0)
+        if (!DataManager.instance.datos[1].Equals("0") && pasoTutorial <= 0)
         {
             PanelTutorial.SetActive(true);
         }
@@ -117,7 +115,7 @@ public class MapaScript : MonoBehaviour
             }
             else
             {
-                IOSNative.instance.ActivarAlertIOS(OBTARIX.HSClass.cambiarIdioma("", "Para disfrutar de todo nuestro contenido inicia sesión", "", "To enjoy all our content, log in"));
+                IOSNative.instance.ActivarAlertIOS(HSClass.cambiarIdioma("", "Para disfrutar de todo nuestro contenido inicia sesión", "", "To enjoy all our content, log in"));
             }
         }
         else

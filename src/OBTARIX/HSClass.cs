@@ -44,12 +44,9 @@ namespace OBTARIX
         }
 
         //obtenemos el padre del objeto
-        public static GameObject GetParent(GameObject _gameObjetct)
+        public static GameObject GetParent(GameObject objeto)
         {
-            Transform trans = _gameObjetct.transform.parent;
-            _gameObjetct = trans.gameObject;
-
-            return _gameObjetct;
+            return objeto.transform.parent.gameObject;
 
         }
 
