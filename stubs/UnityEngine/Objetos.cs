@@ -41,7 +41,7 @@ namespace UnityEngine
         {
             foreach (GameObject o in Motor.Objetos.Where(x => x.activeInHierarchy).ToList())
                 foreach (Component c in o.componentes)
-                    if (c is T && !c.destruido) return (T)(object)c;
+                    if (c is T t && !c.destruido) return t;
             return null;
         }
     }
